@@ -52,7 +52,7 @@ namespace UnityEngine
 
     /// <summary>
     /// The host's side: the scenes in build order, prefabs, and the frame, in Unity's order: Start,
-    /// physics, OnMouseDown, Update, coroutines, then destruction and scene loads.
+    /// physics, OnMouseDown, the host's clicks, Update, coroutines, then destruction and scene loads.
     /// </summary>
     public static class Host
     {
@@ -107,8 +107,11 @@ namespace UnityEngine
             Input.held = mouse0;
         }
 
-        // One frame of 1/60 s with this input: mouse0 is the left button held, its first frame a press.
-        public static void Step(float horizontal, float vertical, bool mouse0, bool escape)
+        /// <summary>
+        /// One frame of 1/60 s with this input: mouse0 is the left button held, its first frame a
+        /// press; ui, the host's button clicks, runs before the Updates.
+        /// </summary>
+        public static void Step(float horizontal, float vertical, bool mouse0, bool escape, Action ui = null)
         {
             SetInput(horizontal, vertical, mouse0, escape);
             frame++;
@@ -129,6 +132,10 @@ namespace UnityEngine
                 {
                     Send(hit.gameObject, "OnMouseDown", null);
                 }
+            }
+            if (ui != null)
+            {
+                Logged(() => { ui(); return null; });
             }
             foreach (MonoBehaviour script in scripts.Where(script => script.gameObject.active && script.enabled))
             {
