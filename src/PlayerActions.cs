@@ -94,13 +94,12 @@ public class PlayerActions : MonoBehaviour
     };
 
         // Instantiate circles at each spawn position
+        circles = new List<GameObject>();
         for (int i = 0; i < spawnPositions.Length; i++)
         {
             if (circlePrefab != null)
             {
                 GameObject spawnedCircle = Instantiate(circlePrefab, spawnPositions[i], Quaternion.identity);
-                // circles is never cleared, so a later round starts orbits again on earlier stars,
-                // including destroyed ones.
                 circles.Add(spawnedCircle);
             }
             else

@@ -155,7 +155,7 @@ public class JobTests
     }
 
     [Fact]
-    public void TriggerOneRefusesARepeatUntilItsCooldownEnds()
+    public void TriggerOneRefusesARepeatUntilItsCooldownEndsThenOrbitsOnlyTheNewStars()
     {
         Play();
         EnterTriggerOne();
@@ -169,6 +169,10 @@ public class JobTests
         Frames(5, horizontal: 1f);
         GameObject[] fresh = Stars().Except(first).ToArray();
         Assert.Equal(8, fresh.Length);
+        Assert.NotEqual(firstStarSpawn, fresh[0].transform.position);
+        Frames(10);
+        Assert.True(first[0]);
+        Assert.Equal(2.0, (first[0].transform.position - firstStarSpawn).magnitude, 3);
     }
 
     [Fact]
