@@ -27,8 +27,8 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => Host.All<T>().FirstOrDefault();
 
         /// <summary>
-        /// Copies the object (or a component's object) with its components' public fields, and the
-        /// stand-in's own; for a component it returns the copy's component of that type.
+        /// Copies the object (or a component's object) with its components' public fields; for a
+        /// component it returns the copy's component of that type.
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -39,15 +39,9 @@ namespace UnityEngine
             foreach (Component part in source.components.Skip(1))
             {
                 Component clone = (Component)Activator.CreateInstance(part.GetType(), true);
-                for (Type type = part.GetType(); type != typeof(Component); type = type.BaseType)
+                foreach (FieldInfo field in part.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => !field.IsInitOnly))
                 {
-                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (field.IsPublic || type.Assembly == typeof(Object).Assembly)
-                        {
-                            field.SetValue(clone, field.GetValue(part));
-                        }
-                    }
+                    field.SetValue(clone, field.GetValue(part));
                 }
                 copy.Add(clone);
             }
