@@ -15,7 +15,7 @@ string line;
 while (!Application.quitting && (line = Console.ReadLine()) != null)
 {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    int times = 1;
+    int times;
     if (words.Length > 0 && int.TryParse(words[0], out times))
     {
         words = words[1..];

@@ -24,7 +24,7 @@ public static class Scenes
     // A click on a button of a shown panel; false when none shows.
     public static bool Click(string name)
     {
-        if (!buttons.TryGetValue(name, out var button) || !button.panel || !button.panel.activeSelf)
+        if (!buttons.TryGetValue(name, out var button) || !button.panel.activeSelf)
         {
             return false;
         }
