@@ -38,11 +38,11 @@ public class AsteroidBounds : MonoBehaviour
             if (currentPosX < xBoundLeft)
             {
                 // Crossing the left at -7 lands at 7; z is forced to 0 on any wrap.
-                transform.position = new Vector3(-xBoundLeft, currentPosY, 0);
+                transform.position = new Vector3(-xBoundLeft, transform.position.y, 0);
             }
             else if (currentPosX > xBoundRight)
             {
-                transform.position = new Vector3(-xBoundRight, currentPosY, 0);
+                transform.position = new Vector3(-xBoundRight, transform.position.y, 0);
             }
         }
 }

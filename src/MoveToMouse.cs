@@ -91,11 +91,11 @@ public class MoveToMouse : MonoBehaviour
 
         if (currentPosX < xBoundLeft)
         {
-            transform.position = new Vector3(-xBoundLeft, currentPosY, 0);
+            transform.position = new Vector3(-xBoundLeft, transform.position.y, 0);
         }
         else if (currentPosX > xBoundRight)
         {
-            transform.position = new Vector3(-xBoundRight, currentPosY, 0);
+            transform.position = new Vector3(-xBoundRight, transform.position.y, 0);
         }
     }
 

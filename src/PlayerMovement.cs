@@ -43,14 +43,15 @@ public class PlayerMovement : MonoBehaviour
         {
             // The axis is not crossed: leaving the top at 4.5 lands at the bottom at -4.5.
             transform.position = new Vector3(currentPlayerX, yBoundBottom, 0);
+            currentPlayerY = yBoundBottom;
         }
         else if (currentPlayerY < yBoundBottom)
         {
             transform.position = new Vector3(currentPlayerX, yBoundTop, 0);
+            currentPlayerY = yBoundTop;
         }
 
-        // If both axes wrap in one frame, this write drops the vertical one, since it uses the old
-        // y.
+        // If both axes wrap in one frame, currentPlayerY already holds the vertical wrap.
         if (currentPlayerX < xBoundLeft)
         {
             transform.position = new Vector3(xBoundRight, currentPlayerY, 0);
