@@ -23,8 +23,8 @@ public class MoveToMouse : MonoBehaviour
     private bool facingRight = false;
 
     /// <summary>
-    /// Static and shared by every instance, so only one object is selected at a time; entries are
-    /// only added, never removed.
+    /// Static and shared by every instance, so only one object is selected at a time; each instance
+    /// is in it from its Start until it is destroyed.
     /// </summary>
     public static List<MoveToMouse> moveableObjects = new List<MoveToMouse>();
 
@@ -35,6 +35,11 @@ public class MoveToMouse : MonoBehaviour
         target = transform.position;
         body = GetComponent<Rigidbody2D>();
         spriteRenderer = GetComponent<SpriteRenderer>();
+    }
+
+    void OnDestroy()
+    {
+        moveableObjects.Remove(this);
     }
 
     // Update is called once per frame
