@@ -52,6 +52,15 @@ public class JobTests
         Frames(1);
     }
 
+    // Clicks CannonLeft where it stands on screen, then holds the button with the cursor at a point.
+    static void DragCannonLeft(Vector3 cursor, int frames)
+    {
+        Input.mousePosition = new Vector3(312f, 432f, 0f);
+        Frames(1, mouse0: true);
+        Input.mousePosition = cursor;
+        Frames(frames, mouse0: true);
+    }
+
     [Fact]
     public void ShipFliesWithTheAxesAndWrapsAtTheEdges()
     {
@@ -179,10 +188,7 @@ public class JobTests
     public void EventTriggerRunsItsEventForTheShipAlone()
     {
         Play();
-        Input.mousePosition = new Vector3(312f, 432f, 0f);
-        Frames(1, mouse0: true);
-        Input.mousePosition = new Vector3(420f, 540f, 0f);
-        Frames(40, mouse0: true);
+        DragCannonLeft(new Vector3(420f, 540f, 0f), 40);
         Assert.False(Playing("EventTrigger", "Chime"));
         Frames(60, horizontal: -1f);
         Assert.True(Playing("EventTrigger", "Chime"));
@@ -293,10 +299,7 @@ public class JobTests
     public void ClickedCannonMovesToTheHeldCursorFacingIt()
     {
         Play();
-        Input.mousePosition = new Vector3(312f, 432f, 0f);
-        Frames(1, mouse0: true);
-        Input.mousePosition = new Vector3(500f, 432f, 0f);
-        Frames(60, mouse0: true);
+        DragCannonLeft(new Vector3(500f, 432f, 0f), 60);
         Assert.Equal(-4.8, At("CannonLeft").x, 2);
         Assert.False(Get<SpriteRenderer>("CannonLeft").flipX);
         Assert.Equal(new Vector3(6f, -2.5f, 0f), At("CannonRight"));
