@@ -72,13 +72,13 @@ public class MoveToMouse : MonoBehaviour
         transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
 
         //keep the object within the screen bounds
-        ClampToBounds();
+        WrapAtBounds();
     }
 
     /// <summary>
-    /// Despite the name, this wraps instead of clamping: passing 8 at the top lands at -8.
+    /// Wraps to the opposite bound: passing 8 at the top lands at -8.
     /// </summary>
-    private void ClampToBounds()
+    private void WrapAtBounds()
     {
         float currentPosX = transform.position.x;
         float currentPosY = transform.position.y;
