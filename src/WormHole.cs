@@ -37,7 +37,7 @@ public class WormHole : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator TeleportPlayer(Transform playerTransform)
+    IEnumerator TeleportPlayer(Transform playerTransform)
     {
         // Disable the player's renderer
         playerRenderer.enabled = false;
