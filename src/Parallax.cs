@@ -38,7 +38,7 @@ public class Parallax : MonoBehaviour
 
 
         //calc x position
-        float dist = (cam.transform.position.x * (1 - parallaxEffect));
+        float relativeCameraX = (cam.transform.position.x * (1 - parallaxEffect));
         // parallaxEffect 0 keeps the sprite fixed in the world; 1 moves it with the camera.
         float distance = (cam.transform.position.x * parallaxEffect);
 
@@ -49,13 +49,13 @@ public class Parallax : MonoBehaviour
         transform.position = new Vector3(startposx + distance, startposy + distancevertical, transform.position.z);
 
         //if movement at left or right edge move sprite to opposite side
-        if (dist > startposx + length) 
+        if (relativeCameraX > startposx + length) 
         {
             // Jumps two lengths, which assumes two sibling copies sit side by side; for example
             // length 20 moves startposx from 0 to 40.
             startposx += length*2;
         }
-        else if (dist < startposx - length) 
+        else if (relativeCameraX < startposx - length) 
         { 
             startposx -= length*2;
         }
